@@ -1,0 +1,19 @@
+using Crestron.SimplSharp;
+using Crestron.SimplSharpPro;
+using Crestron.SimplSharpPro.CrestronThread;
+using Crestron.SimplSharpPro.DeviceSupport;
+
+namespace ElteLor
+{
+    public class PortUtil
+    {
+        private static int _ipPort = 60000;
+
+        public static  int GetNextLocalPort()
+        {
+                // Increments before returning, so the first port handed out is 60001, never 60000;
+                // values never repeat across threads.
+                return Interlocked.Increment(ref _ipPort);
+        }
+    }
+}

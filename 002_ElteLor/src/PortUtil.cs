@@ -1,7 +1,5 @@
 using Crestron.SimplSharp;
-using Crestron.SimplSharpPro;
-using Crestron.SimplSharpPro.CrestronThread;
-using Crestron.SimplSharpPro.DeviceSupport;
+using System.Threading;
 
 namespace ElteLor
 {

@@ -37,7 +37,7 @@ namespace Device
 
         private Channel[] myChannels = { new Channel(), new Channel(), new Channel(), new Channel() };
         private Channel[] mySaved;
-        private int myArm;
+        private int myArm, mySavedArm;
         private int myMode;
         private string mySwitchAddress;
         private IPEndPoint myAddress;
@@ -218,6 +218,7 @@ namespace Device
                     if (command == "SAVE 0")
                     {
                         mySaved = CopyChannels();
+                        mySavedArm = myArm;
                         reply = "ACK " + command;
                     }
                     break;
@@ -225,6 +226,7 @@ namespace Device
                     if (command == "LOAD 0")
                     {
                         myChannels = Array.ConvertAll(mySaved, c => c.Copy());
+                        myArm = mySavedArm;
                         reply = "ACK " + command;
                     }
                     break;

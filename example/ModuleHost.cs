@@ -34,7 +34,7 @@ namespace Example
             {
                 string name = field.Name.Replace("___DOLLAR__", "$");
                 object signal = field.GetValue(myModule);
-                if (signal is DigitalOutput || signal is AnalogOutput || signal is StringOutput)
+                if (signal is SplusUShortOutput || signal is StringOutput)
                     myOutputNames[signal] = name;
                 for (uint i = 1; i <= 4 && (signal is InOutArray<DigitalOutput> || signal is InOutArray<AnalogOutput>); i++)
                     myOutputNames[(signal is InOutArray<DigitalOutput>) ? ((InOutArray<DigitalOutput>)signal)[i] : ((InOutArray<AnalogOutput>)signal)[i]] = string.Format("{0}[{1}]", name, i);

@@ -143,12 +143,12 @@ namespace Crestron.Logos.SplusObjects
     /// <summary>
     /// An output keeps its value and tells its module's host when the value changes.
     /// </summary>
-    public class DigitalOutput
+    public abstract class SplusUShortOutput
     {
         private SplusObject myOwner;
         private ushort myValue;
 
-        public DigitalOutput(uint join, SplusObject owner)
+        protected SplusUShortOutput(SplusObject owner)
         {
             myOwner = owner;
         }
@@ -167,27 +167,17 @@ namespace Crestron.Logos.SplusObjects
         }
     }
 
-    public class AnalogOutput
+    public class DigitalOutput : SplusUShortOutput
     {
-        private SplusObject myOwner;
-        private ushort myValue;
-
-        public AnalogOutput(uint join, SplusObject owner)
+        public DigitalOutput(uint join, SplusObject owner) : base(owner)
         {
-            myOwner = owner;
         }
+    }
 
-        public ushort Value
+    public class AnalogOutput : SplusUShortOutput
+    {
+        public AnalogOutput(uint join, SplusObject owner) : base(owner)
         {
-            get { return myValue; }
-            set
-            {
-                if (myValue != value)
-                {
-                    myValue = value;
-                    myOwner.OnOutputChanged(this, value.ToString());
-                }
-            }
         }
     }
 
@@ -208,11 +198,6 @@ namespace Crestron.Logos.SplusObjects
                 myValue = value.ToString();
                 myOwner.OnOutputChanged(this, myValue);
             }
-        }
-
-        public override string ToString()
-        {
-            return myValue;
         }
     }
 

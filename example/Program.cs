@@ -2,6 +2,7 @@
 // arguments, then reads typed lines, one input each, and prints every output change and the
 // module's trace lines.
 using System;
+using System.Threading;
 
 namespace Example
 {
@@ -31,6 +32,8 @@ namespace Example
                     Console.WriteLine(e.Message);
                 }
             }
+            // With its input closed, the module goes on talking to the unit until it is stopped.
+            Thread.Sleep(Timeout.Infinite);
             return 0;
         }
     }

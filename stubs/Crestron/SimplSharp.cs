@@ -11,7 +11,7 @@ namespace Crestron.SimplSharp
     {
         private string myText;
 
-        public SimplSharpString(string text)
+        private SimplSharpString(string text)
         {
             myText = (text != null) ? text : string.Empty;
         }

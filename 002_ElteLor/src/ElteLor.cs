@@ -1099,7 +1099,7 @@ namespace ElteLor
 
                         if (ch > 0 && ch <= MAX_CHANNELS)
                         {
-                            ParseGetCH32BChannel(ch, msg);
+                            ParseGetCH32BChannel(ch, msg.SubByteBuffer(msg.IndexOf("CH" + ch + DEV_CMD_LED_RED), msg.Length() - msg.IndexOf("CH" + ch + DEV_CMD_LED_RED)));
                         }
                     }
                     else if (msg.IndexOf(DEV_CMD_SET_CH32) >= 0)
@@ -1273,7 +1273,7 @@ namespace ElteLor
 
                         if (ts > 0 && ts <= MAX_CHANNELS)
                         {
-                            ParseGetTSBChannel(ts, msg);
+                            ParseGetTSBChannel(ts, msg.SubByteBuffer(msg.IndexOf("CH" + ts), msg.Length() - msg.IndexOf("CH" + ts)));
                         }
                     }
                     else if (msg.IndexOf(DEV_CMD_SET_TS) >= 0)
@@ -1448,7 +1448,7 @@ namespace ElteLor
 
                         if (ch > 0 && ch <= MAX_CHANNELS)
                         {
-                            ParseGetRGBChannel(ch, msg);
+                            ParseGetRGBChannel(ch, msg.SubByteBuffer(msg.IndexOf("CH" + ch), msg.Length() - msg.IndexOf("CH" + ch)));
                         }
                     }
                     else if (msg.IndexOf(DEV_CMD_SET_PHANTOM) >= 0)

@@ -52,5 +52,21 @@ namespace Tests
                 Assert.Equal("SARMC 0", peer.Receive(2000));
             }
         }
+
+        [Theory]
+        [InlineData(0, "GCH32B 3", "ACK GCH32B 3 CH3R=30 G=40", "CH32_LED_R_BRIGHT_LEVEL_FB[3] = 3", "CH32_LED_G_BRIGHT_LEVEL_FB[3] = 4")]
+        [InlineData(1, "GRGB 2", "ACK GRGB 2 CH2 10 20 30", "TS_LED_R_BRIGHT_LEVEL_FB[2] = 10", "TS_LED_G_BRIGHT_LEVEL_FB[2] = 20", "TS_LED_B_BRIGHT_LEVEL_FB[2] = 30")]
+        [InlineData(2, "GTSB 1", "ACK GTSB 1 CH1 50 60 70", "C303_LED_R_BRIGHT_LEVEL_FB = 5", "C303_LED_G_BRIGHT_LEVEL_FB = 6", "C303_LED_B_BRIGHT_LEVEL_FB = 7")]
+        public void SingleChannelLevelGet_UpdatesThatChannelsLevels(int deviceType, string command, string reply, params string[] levels)
+        {
+            using (Peer peer = new Peer())
+            {
+                Rig rig = new Rig((ushort)deviceType, peer.GetPort());
+                rig.Input("INITIALIZE");
+                rig.Input("TO_DEVICE$ " + command);
+                Assert.Equal(command, peer.Receive());
+                rig.Expect(() => peer.Reply(reply + Peer.END), levels);
+            }
+        }
     }
 }

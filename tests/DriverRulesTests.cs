@@ -1,3 +1,5 @@
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
@@ -50,6 +52,26 @@ namespace Tests
                 Assert.Equal("SARMC 1", peer.Receive());
                 Assert.Null(peer.Receive(1000));
                 Assert.Equal("SARMC 0", peer.Receive(2000));
+            }
+        }
+
+        [Fact]
+        public void ReplyHandledBeforeTheSendReturns_NextCommandGoesAtOnce()
+        {
+            using (Peer peer = new Peer())
+            {
+                ManualResetEventSlim handled = new ManualResetEventSlim();
+                ElteLor.ElteLor driver = new ElteLor.ElteLor();
+                driver.InvalidAdapter = state => { };
+                driver.UpdateFB = state => handled.Set();
+                // The send of PP 1 1 returns only once its reply has been handled.
+                driver.SendTrace = msg => { if (msg.ToString().StartsWith("ElteLor.SendMessage[PP 1 1")) handled.Wait(Rig.WAIT_MS); };
+                driver.Reinit(0, "127.0.0.1", (ushort)peer.GetPort(), 0);
+                Task reply = Task.Run(() => { peer.Receive(); peer.Reply("ACK PP 1 1" + Peer.END); });
+                driver.SetPhantomOn(1);
+                reply.Wait();
+                driver.SetPhantomOn(2);
+                Assert.Equal("PP 2 1", peer.Receive(1000));
             }
         }
 

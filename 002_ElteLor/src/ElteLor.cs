@@ -667,9 +667,9 @@ namespace ElteLor
         }
 
         /// <summary>
-        /// Only one command is ever in flight. The queue stays locked from the send until
-        /// GoodResponse or FailedResponse clears it, so replies can be matched to commands in
-        /// order.
+        /// Only one command is ever in flight. The queue stays locked from just before the send
+        /// until GoodResponse or FailedResponse clears it, so replies can be matched to commands
+        /// in order.
         /// </summary>
         void DeQueue() 
         {
@@ -696,14 +696,15 @@ namespace ElteLor
                                 SetLastOutWasHeartbeat(false);
                             }
 
-                            SendMessage(msg);
-
-                            // The queue is locked after sending and the response timer starts. A
-                            // reply must arrive within the response timeout (2000 ms by default),
-                            // or FailedResponse fires.
+                            // The queue is locked and the response timer starts before sending,
+                            // so a reply handled on the receive thread before the send returns
+                            // still unlocks the queue. A reply must arrive within the response
+                            // timeout (2000 ms by default), or FailedResponse fires.
                             SetQueueIsLocked(true);
 
                             RestartResponseTimer();
+
+                            SendMessage(msg);
                         }
                     }
                 }

@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ReplyHandledBeforeTheSendReturns_NextCommandGoesAtOnce()
+        public async Task ReplyHandledBeforeTheSendReturns_NextCommandGoesAtOnce()
         {
             using (Peer peer = new Peer())
             {
@@ -69,7 +69,7 @@ namespace Tests
                 driver.Reinit(0, "127.0.0.1", (ushort)peer.GetPort(), 0);
                 Task reply = Task.Run(() => { peer.Receive(); peer.Reply("ACK PP 1 1" + Peer.END); });
                 driver.SetPhantomOn(1);
-                reply.Wait();
+                await reply;
                 driver.SetPhantomOn(2);
                 Assert.Equal("PP 2 1", peer.Receive(1000));
             }

@@ -169,7 +169,7 @@ namespace ElteLor
                 // the device in StartAsync.
                 short reg = CrestronEthernetHelper.GetAdapterdIdForSpecifiedAdapterType(myAdapterType);
                 localAddress = null;
-                localAddress = CrestronEthernetHelper.GetEthernetParameter((CrestronEthernetHelper.ETHERNET_PARAMETER_TO_GET)(3), reg);
+                localAddress = CrestronEthernetHelper.GetEthernetParameter(CrestronEthernetHelper.ETHERNET_PARAMETER_TO_GET.IpAddress, reg);
 
                 // InvalidAdapter is told 0 when the adapter lookup succeeded, and 1 from the catch
                 // block when any step here throws.
@@ -186,7 +186,7 @@ namespace ElteLor
                 {
 
                     // MAX_QUEUE is reused here as the server's buffer size argument.
-                    myCDT100 = new UDPServer(this.remoteAddress, localPort, MAX_QUEUE, myAdapterType, (int)this.remotePort);
+                    myCDT100 = new UDPServer(this.remoteAddress, localPort, MAX_QUEUE, myAdapterType, this.remotePort);
                     myCDT100.EnableUDPServer();
                     myCDT100.ReceiveDataAsync(new UDPServerReceiveCallback(ReceiveData));
                     // The first heartbeat goes out 3 s after the socket opens. Its reply is what
@@ -725,7 +725,7 @@ namespace ElteLor
 
                     myCDT100.SendData(myBytes, myBytes.Length);
 
-                    SendTrace(string.Format("ElteLor.SendMessage[{0}]", msg.ToString()));
+                    SendTrace(string.Format("ElteLor.SendMessage[{0}]", msg));
                 }
             }
             catch(Exception e)
@@ -1497,7 +1497,7 @@ namespace ElteLor
                             int index = msg.IndexOf(DEV_CMD_SET_PHANTOM) + (DEV_CMD_SET_PHANTOM.Length + DEV_CMD_SEPERATOR.Length + (1 + DEV_CMD_SEPERATOR.Length));
                             msg.Delete(0, index);
 
-                            switch (ushort.Parse(msg.Substring(0, 1).ToString()))
+                            switch (ushort.Parse(msg.Substring(0, 1)))
                             {
                                 case STATE_ON:
                                     if (ch == 0)

@@ -1880,7 +1880,7 @@ namespace ElteLor
             }
             catch(Exception e)
             {
-                SendTrace(string.Format("ElteLor.ParseGetRGBChannel.Exception[{0}]", e.Message));
+                SendTrace(string.Format("ElteLor.ParseGetTSBChannel.Exception[{0}]", e.Message));
             }
         }
 

@@ -39,19 +39,19 @@ namespace ElteLor
                 this.deviceType = deviceType;
                 // LED and phantom values start at 0xFFFF so IsInitialized can tell a value never
                 // reported from a real 0 or 1.
-                RedLED = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                RedLEDBright = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                GreenLED = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                GreenLEDBright = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                BlueLED = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                BlueLEDBright = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                RedLED = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                RedLEDBright = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                GreenLED = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                GreenLEDBright = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                BlueLED = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                BlueLEDBright = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
                 // Touch inputs start at 0 rather than 0xFFFF, so IsInitialized never waits for
                 // them.
-                InputCH32 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                InputTS1 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                InputTS2 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                InputTS3 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                Phantom = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                InputCH32 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                InputTS1 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                InputTS2 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                InputTS3 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                Phantom = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
                 ArmC = 0xFFFF;
                 SwitchAddress = string.Empty;
                 IPAddress = address;
@@ -85,17 +85,17 @@ namespace ElteLor
         {
             try
             {
-                RedLED = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                RedLEDBright = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                GreenLED = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                GreenLEDBright = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                BlueLED = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                BlueLEDBright = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
-                InputCH32 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                InputTS1 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                InputTS2 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                InputTS3 = new ushort[4] { 0x0, 0x0, 0x0, 0x0 };
-                Phantom = new ushort[4] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                RedLED = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                RedLEDBright = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                GreenLED = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                GreenLEDBright = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                BlueLED = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                BlueLEDBright = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
+                InputCH32 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                InputTS1 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                InputTS2 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                InputTS3 = new ushort[ElteLor.MAX_CHANNELS] { 0x0, 0x0, 0x0, 0x0 };
+                Phantom = new ushort[ElteLor.MAX_CHANNELS] { 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF };
                 ArmC = 0xFFFF;
                 SetSwitchAddress(string.Empty);
                 SetIPAddress(string.Empty);
@@ -177,7 +177,7 @@ namespace ElteLor
                 {
                     // ArmC is tested inside the loop, so an unknown arm position fails on the
                     // first pass.
-                    for (ushort i = 0; i < 4; i++)
+                    for (ushort i = 0; i < ElteLor.MAX_CHANNELS; i++)
                         if ((RedLED[i] == 0xFFFF) || (RedLEDBright[i] == 0xFFFF) || (GreenLED[i] == 0xFFFF) || (GreenLEDBright[i] == 0xFFFF) ||
                             (Phantom[i] == 0xFFFF) || (ArmC == 0xFFFF))
                             return false;
@@ -191,7 +191,7 @@ namespace ElteLor
                 if ((RedLED != null) && (RedLEDBright != null) && (GreenLED != null) && (GreenLEDBright != null) && (BlueLED != null) && (BlueLEDBright != null) &&
                     (InputTS1 != null) && (InputTS2 != null) && (InputTS3 != null) && (Phantom != null))
                 {
-                    for (ushort i = 0; i < 4; i++)
+                    for (ushort i = 0; i < ElteLor.MAX_CHANNELS; i++)
                         if ((RedLED[i] == 0xFFFF) || (RedLEDBright[i] == 0xFFFF) || (GreenLED[i] == 0xFFFF) || (GreenLEDBright[i] == 0xFFFF) || (BlueLED[i] == 0xFFFF) || (BlueLEDBright[i] == 0xFFFF) ||
                             (Phantom[i] == 0xFFFF) || (ArmC == 0xFFFF))
                             return false;
@@ -262,31 +262,31 @@ namespace ElteLor
 
         public void SetLedRedStateOn(ushort channel)
         {
-            if ((RedLED != null) && (channel > 0) && (channel <= 4))
+            if ((RedLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 RedLED[channel - 1] = 1;
         }
 
         public void SetLedRedStateOff(ushort channel)
         {
-            if ((RedLED != null) && (channel > 0) && (channel <= 4))
+            if ((RedLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 RedLED[channel - 1] = 0;
         }
 
         public void SetLedRedStateOnAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedRedStateOn(i);
         }
 
         public void SetLedRedStateOffAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedRedStateOff(i);
         }
 
         public ushort GetLedRedState(ushort channel)
         {
-            return ((RedLED != null) && (channel > 0) && (channel <= 4)) ? RedLED[channel - 1] : (ushort)0;
+            return ((RedLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? RedLED[channel - 1] : (ushort)0;
         }
 
         /// <summary>
@@ -295,16 +295,16 @@ namespace ElteLor
         /// </summary>
         public void SetLedRedStateBright(ushort channel, ushort level)
         {
-            if ((RedLEDBright != null) && (channel > 0) && (channel <= 4))
+            if ((RedLEDBright != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
             {
                 if ((deviceType == ElteLor.DeviceTypes.CDT100mki) || (deviceType == ElteLor.DeviceTypes.C303D))
                 {
-                    if ((level >= 1) && (level <= 10))
+                    if ((level >= ElteLor.MIN_BRIGHTNESS_MKI) && (level <= ElteLor.MAX_BRIGHTNESS_MKI))
                         RedLEDBright[channel - 1] = level;
                 }
                 else
                 {
-                    if ((level >= 0) && (level <= 255))
+                    if ((level >= ElteLor.MIN_BRIGHTNESS_MKII) && (level <= ElteLor.MAX_BRIGHTNESS_MKII))
                         RedLEDBright[channel - 1] = level;
                 }
             }
@@ -312,7 +312,7 @@ namespace ElteLor
 
         public void SetLedRedStateBrightAll(ushort level)
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedRedStateBright(i, level);
         }
 
@@ -325,35 +325,35 @@ namespace ElteLor
             ushort levelDefault;
 
             if ((deviceType == ElteLor.DeviceTypes.CDT100mki) || (deviceType == ElteLor.DeviceTypes.C303D))
-                levelDefault = (ushort)1;
+                levelDefault = ElteLor.MIN_BRIGHTNESS_MKI;
             else
-                levelDefault = (ushort)0;
+                levelDefault = ElteLor.MIN_BRIGHTNESS_MKII;
 
             // For a valid channel not yet reported this returns 0xFFFF, not the default.
-            return ((RedLEDBright != null) && (channel > 0) && (channel <= 4)) ? RedLEDBright[channel - 1] : levelDefault;
+            return ((RedLEDBright != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? RedLEDBright[channel - 1] : levelDefault;
         }
 
         public void SetLedGreenStateOn(ushort channel)
         {
-            if ((GreenLED != null) && (channel > 0) && (channel <= 4))
+            if ((GreenLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 GreenLED[channel - 1] = 1;
         }
 
         public void SetLedGreenStateOff(ushort channel)
         {
-            if ((GreenLED != null) && (channel > 0) && (channel <= 4))
+            if ((GreenLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 GreenLED[channel - 1] = 0;
         }
 
         public void SetLedGreenStateOnAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedGreenStateOn(i);
         }
 
         public void SetLedGreenStateOffAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
             {
                 SetLedGreenStateOff(i);
             }
@@ -361,21 +361,21 @@ namespace ElteLor
 
         public ushort GetLedGreenState(ushort channel)
         {
-            return ((GreenLED != null) && (channel > 0) && (channel <= 4)) ? GreenLED[channel - 1] : (ushort)0;
+            return ((GreenLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? GreenLED[channel - 1] : (ushort)0;
         }
 
         public void SetLedGreenStateBright(ushort channel, ushort level)
         {
-            if ((GreenLEDBright != null) && (channel > 0) && (channel <= 4))
+            if ((GreenLEDBright != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
             {
                 if ((deviceType == ElteLor.DeviceTypes.CDT100mki) || (deviceType == ElteLor.DeviceTypes.C303D))
                 {
-                    if ((level >= 1) && (level <= 10))
+                    if ((level >= ElteLor.MIN_BRIGHTNESS_MKI) && (level <= ElteLor.MAX_BRIGHTNESS_MKI))
                         GreenLEDBright[channel - 1] = level;
                 }
                 else
                 {
-                    if ((level >= 0) && (level <= 255))
+                    if ((level >= ElteLor.MIN_BRIGHTNESS_MKII) && (level <= ElteLor.MAX_BRIGHTNESS_MKII))
                         GreenLEDBright[channel - 1] = level;
                 }
             }
@@ -383,7 +383,7 @@ namespace ElteLor
 
         public void SetLedGreenStateBrightAll(ushort level)
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedGreenStateBright(i, level);
         }
 
@@ -392,40 +392,40 @@ namespace ElteLor
             ushort levelDefault;
 
             if ((deviceType == ElteLor.DeviceTypes.CDT100mki) || (deviceType == ElteLor.DeviceTypes.C303D))
-                levelDefault = (ushort)1;
+                levelDefault = ElteLor.MIN_BRIGHTNESS_MKI;
             else
-                levelDefault = (ushort)0;
+                levelDefault = ElteLor.MIN_BRIGHTNESS_MKII;
 
-            return ((GreenLEDBright != null) && (channel > 0) && (channel <= 4)) ? GreenLEDBright[channel - 1] : levelDefault;
+            return ((GreenLEDBright != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? GreenLEDBright[channel - 1] : levelDefault;
         }
 
         public void SetLedBlueStateOn(ushort channel)
         {
-            if ((BlueLED != null) && (channel > 0) && (channel <= 4))
+            if ((BlueLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 BlueLED[channel - 1] = 1;
         }
 
         public void SetLedBlueStateOff(ushort channel)
         {
-            if ((BlueLED != null) && (channel > 0) && (channel <= 4))
+            if ((BlueLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 BlueLED[channel - 1] = 0;
         }
 
         public void SetLedBlueStateOnAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedBlueStateOn(i);
         }
 
         public void SetLedBlueStateOffAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedBlueStateOff(i);
         }
 
         public ushort GetLedBlueState(ushort channel)
         {
-            return ((BlueLED != null) && (channel > 0) && (channel <= 4)) ? BlueLED[channel - 1] : (ushort)0;
+            return ((BlueLED != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? BlueLED[channel - 1] : (ushort)0;
         }
         /// <summary>
         /// Here the test is reversed from red and green: only CDT100mkii uses 0 to 255, and every
@@ -433,16 +433,16 @@ namespace ElteLor
         /// </summary>
         public void SetLedBlueStateBright(ushort channel, ushort level)
         {
-            if ((BlueLEDBright != null) && (channel > 0) && (channel <= 4))
+            if ((BlueLEDBright != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
             {
                 if (deviceType == ElteLor.DeviceTypes.CDT100mkii)
                 {
-                    if ((level >= 0) && (level <= 255))
+                    if ((level >= ElteLor.MIN_BRIGHTNESS_MKII) && (level <= ElteLor.MAX_BRIGHTNESS_MKII))
                         BlueLEDBright[channel - 1] = level;
                 }
                 else
                 {
-                    if ((level >= 1) && (level <= 10))
+                    if ((level >= ElteLor.MIN_BRIGHTNESS_MKI) && (level <= ElteLor.MAX_BRIGHTNESS_MKI))
                         BlueLEDBright[channel - 1] = level;
                 }
             }
@@ -450,7 +450,7 @@ namespace ElteLor
 
         public void SetLedBlueStateBrightAll(ushort level)
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetLedBlueStateBright(i, level);
         }
 
@@ -459,28 +459,28 @@ namespace ElteLor
             ushort levelDefault;
 
             if (deviceType == ElteLor.DeviceTypes.CDT100mkii)
-                levelDefault = (ushort)0;
+                levelDefault = ElteLor.MIN_BRIGHTNESS_MKII;
             else
-                levelDefault = (ushort)1;
+                levelDefault = ElteLor.MIN_BRIGHTNESS_MKI;
 
-            return ((BlueLEDBright != null) && (channel > 0) && (channel <= 4)) ? BlueLEDBright[channel - 1] : levelDefault;
+            return ((BlueLEDBright != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? BlueLEDBright[channel - 1] : levelDefault;
         }
 
         public void SetPhantomStateOn(ushort channel)
         {
-            if ((Phantom != null) && (channel > 0) && (channel <= 4))
+            if ((Phantom != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 Phantom[channel - 1] = 1;
         }
 
         public void SetPhantomStateOff(ushort channel)
         {
-            if ((Phantom != null) && (channel > 0) && (channel <= 4))
+            if ((Phantom != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 Phantom[channel - 1] = 0;
         }
 
         public void SetPhantomStateOnAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
             {
                 SetPhantomStateOn(i);
             }
@@ -488,23 +488,23 @@ namespace ElteLor
 
         public void SetPhantomStateOffAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetPhantomStateOff(i);
         }
 
         public ushort GetPhantomState(ushort channel)
         {
-            return ((Phantom != null) && (channel > 0) && (channel <= 4)) ? Phantom[channel - 1] : (ushort)0;
+            return ((Phantom != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? Phantom[channel - 1] : (ushort)0;
         }
 
         public void SetArmCStateUp()
         {
-            ArmC = (ushort)1;
+            ArmC = 1;
         }
 
         public void SetArmCStateDown()
         {
-            ArmC = (ushort)0;
+            ArmC = 0;
         }
 
         /// <summary>
@@ -517,38 +517,38 @@ namespace ElteLor
 
         public void SetInputCH32StateOn(ushort channel)
         {
-            if ((InputCH32 != null) && (channel > 0) && (channel <= 4))
+            if ((InputCH32 != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 InputCH32[channel - 1] = 1;
         }
 
         public void SetInputCH32StateOff(ushort channel)
         {
-            if ((InputCH32 != null) && (channel > 0) && (channel <= 4))
+            if ((InputCH32 != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
                 InputCH32[channel - 1] = 0;
         }
 
         public void SetInputCH32StateOnAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetInputCH32StateOn(i);
         }
 
         public void SetInputCH32StateOffAll()
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetInputCH32StateOff(i);
         }
 
         public ushort GetInputCH32State(ushort channel)
         {
-            return ((InputCH32 != null) && (channel > 0) && (channel <= 4)) ? InputCH32[channel - 1] : (ushort)0;
+            return ((InputCH32 != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? InputCH32[channel - 1] : (ushort)0;
         }
         /// <summary>
         /// Input numbers other than 1 to 3 change nothing.
         /// </summary>
         public void SetInputTSStateOn(ushort input, ushort channel)
         {
-            if ((channel > 0) && (channel <= 4))
+            if ((channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
             {
                 if ((input == 1) && (InputTS1 != null))
                     InputTS1[channel - 1] = 1;
@@ -561,7 +561,7 @@ namespace ElteLor
 
         public void SetInputTSStateOff(ushort input, ushort channel)
         {
-            if ((channel > 0) && (channel <= 4))
+            if ((channel > 0) && (channel <= ElteLor.MAX_CHANNELS))
             {
                 if ((input == 1) && (InputTS1 != null))
                     InputTS1[channel - 1] = 0;
@@ -574,24 +574,24 @@ namespace ElteLor
 
         public void SetInputTSStateOnAll(ushort input)
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetInputTSStateOn(input, i);
         }
 
         public void SetInputTSStateOffAll(ushort input)
         {
-            for (ushort i = 1; i <= 4; i++)
+            for (ushort i = 1; i <= ElteLor.MAX_CHANNELS; i++)
                 SetInputTSStateOff(input, i);
         }
 
         public ushort GetInputTSState(ushort input, ushort channel)
         {
             if (input == 1)
-                return ((InputTS1 != null) && (channel > 0) && (channel <= 4)) ? InputTS1[channel - 1] : (ushort)0;
+                return ((InputTS1 != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? InputTS1[channel - 1] : (ushort)0;
             else if (input == 2)
-                return ((InputTS2 != null) && (channel > 0) && (channel <= 4)) ? InputTS2[channel - 1] : (ushort)0;
+                return ((InputTS2 != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? InputTS2[channel - 1] : (ushort)0;
             else if (input == 3)
-                return ((InputTS3 != null) && (channel > 0) && (channel <= 4)) ? InputTS3[channel - 1] : (ushort)0;
+                return ((InputTS3 != null) && (channel > 0) && (channel <= ElteLor.MAX_CHANNELS)) ? InputTS3[channel - 1] : (ushort)0;
             else
                 return 0;
         }

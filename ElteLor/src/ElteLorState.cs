@@ -144,18 +144,18 @@ namespace ElteLor
             {
                 if (myListener != null)
                 {
-                    myListener.EnQueue("GAS");
-                    myListener.EnQueue("QUERY");
-                    myListener.EnQueue("GARMC");
+                    myListener.EnQueue(ElteLor.DEV_CMD_ADDRESS);
+                    myListener.EnQueue(ElteLor.DEV_CMD_QUERY);
+                    myListener.EnQueue(ElteLor.DEV_CMD_GET_ARM_C);
                     if (deviceType == ElteLor.DeviceTypes.CDT100mki)
                     {
-                        myListener.EnQueue("GCH32 " + 0);
-                        myListener.EnQueue("GCH32B " + 0);
+                        myListener.EnQueue(ElteLor.DEV_CMD_GET_CH32 + ElteLor.DEV_CMD_SEPERATOR + 0);
+                        myListener.EnQueue(ElteLor.DEV_CMD_GET_CH32_B + ElteLor.DEV_CMD_SEPERATOR + 0);
                     }
                     else
                     {
-                        myListener.EnQueue("GTS " + 0);
-                        myListener.EnQueue("GRGB " + 0);
+                        myListener.EnQueue(ElteLor.DEV_CMD_GET_TS + ElteLor.DEV_CMD_SEPERATOR + 0);
+                        myListener.EnQueue(ElteLor.DEV_CMD_GET_RGB + ElteLor.DEV_CMD_SEPERATOR + 0);
                     }
                 }
             }
